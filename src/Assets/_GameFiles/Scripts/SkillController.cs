@@ -1182,7 +1182,7 @@ public class SkillController : Singleton<SkillController>
 		}
 		else if (sk.id == 99)
 		{
-			int buffCount = self.characterDataVO.GetBuffCount(98, true);
+			int buffCount = (int)self.characterDataVO.GetBuffCount(98, true);
 			self.DoMagicalAttackButton(buffCount, 100f, currentParticleName);
 		}
 		else if (sk.id == 100)
@@ -2459,7 +2459,7 @@ public class SkillController : Singleton<SkillController>
 		}
 		else if (sk.id == 222)
 		{
-			int buffCount2 = target.characterDataVO.GetBuffCount(221, true);
+			int buffCount2 = (int)target.characterDataVO.GetBuffCount(221, true);
 			self.DoMagicalAttackButton(150f, buffCount2, currentParticleName);
 		}
 		else if (sk.id == 223)
@@ -2484,7 +2484,7 @@ public class SkillController : Singleton<SkillController>
 		}
 		else if (sk.id == 224)
 		{
-			int buffCount3 = target.characterDataVO.GetBuffCount(223, true);
+			int buffCount3 = (int)target.characterDataVO.GetBuffCount(223, true);
 			self.DoMagicalAttackButton(100f, buffCount3, currentParticleName);
 		}
 		else if (sk.id == 225)
