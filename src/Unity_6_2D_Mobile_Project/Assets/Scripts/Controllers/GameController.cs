@@ -131,6 +131,7 @@ public class GameController : Singleton<GameController>
     public GameObject bossDeadParticlePrefab;
     public GameObject bossFoundParticlePrefab;
     public GameObject failedToLoadAdsPrefab;
+    public GameObject randomTextPopUpPrefab;
 
     [Header("• Transform")]
     public Transform playerPopUpPoint3D;
@@ -972,6 +973,7 @@ public class GameController : Singleton<GameController>
 
         //Show Banner Ads.
         ShowBanner();
+        ShowRandomText();
     }
 
     IEnumerator FoundBossCoroutine()
@@ -2537,6 +2539,21 @@ public class GameController : Singleton<GameController>
                 break;
             }
         }
+    }
+
+    void ShowRandomText()
+    {
+        if (playerDataVO.randomText.Count == 0)
+        {
+            return;
+        }
+        PlayerDataVO.RandomTextData randomText = playerDataVO.randomText[UnityEngine.Random.Range(0, playerDataVO.randomText.Count)];
+        string text = randomText.rtDescription;
+        if (GetCurrentLanguage() == 1)
+        {
+            text = randomText.rtDescriptionTH;
+        }
+        Instantiate(randomTextPopUpPrefab, mainCanvasTransform).GetComponent<RandomTextController>().Init(text, randomText.photoName);
     }
     #endregion
 
