@@ -1455,7 +1455,7 @@ public class PlayerController : Singleton<PlayerController>
 				" Critical defense rate: " + GameController.Instance.ConvertStringN1(characterDataVO.criticalDefenseRate) +
 				"</color>");
 
-			dealDamagePhysical *= attacker.criticalDamageRate;
+			dealDamagePhysical *= checker;
 			Debug.Log("<color=#ffd4a0>" + attacker.name + " Critical damage rate: " + GameController.Instance.ConvertStringN1(checker) + "</color>");
 		}
 
