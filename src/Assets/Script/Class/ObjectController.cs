@@ -56,7 +56,7 @@ public class ObjectController : MonoBehaviour
 		Sprite sprite = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
 		if (Singleton<GameController>.Instance.GetCurrentLanguage() == 0)
 		{
-			Singleton<GameController>.Instance.confirmController.DoShowConfirm(this.unitData.name, this.unitData.description, sprite, true, this.unitData.star, new System.Action(this.DoSelectAvailableUnitCallback), new System.Action(this.DoCancelAvailableUnitCallback), new System.Action(this.DoSellAvailableUnitCallback), "Sell " + this.unitData.name, "Do you want to sell " + this.unitData.name + " for " + Singleton<GameController>.Instance.ConvertStringN0(this.playerData.characterDataVO.level * 10) + " Gold?" + "\n" + "*Equipped gear on this units will automatic unequip.", new System.Action(this.DoResetAvailableUnitCallback), "ยืนยัน Reset Status", "Do you want to reset status of " + this.unitData.name + "?" + "\n" + "- This will reset all status." + "\n" + "- You will receive status point up to your level." + "\n" + "- Reset cost is 10 Crystal");
+			Singleton<GameController>.Instance.confirmController.DoShowConfirm(this.unitData.name, this.unitData.description, sprite, true, this.unitData.star, new System.Action(this.DoSelectAvailableUnitCallback), new System.Action(this.DoCancelAvailableUnitCallback), new System.Action(this.DoSellAvailableUnitCallback), "Sell " + this.unitData.name, "Do you want to sell " + this.unitData.name + " for " + Singleton<GameController>.Instance.ConvertStringN0(this.playerData.characterDataVO.level * 10) + " Gold?" + "\n" + "*Equipped gear on this units will automatic unequip.", new System.Action(this.DoResetAvailableUnitCallback), "Confirm Reset Status", "Do you want to reset status of " + this.unitData.name + "?" + "\n" + "- This will reset all status." + "\n" + "- You will receive status point up to your level." + "\n" + "- Reset cost is 10 Crystal");
 		}
 		else if (Singleton<GameController>.Instance.GetCurrentLanguage() == 1)
 		{
@@ -306,11 +306,11 @@ public class ObjectController : MonoBehaviour
 		Sprite sprite = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
 		if (Singleton<GameController>.Instance.GetCurrentLanguage() == 0)
 		{
-			Singleton<GameController>.Instance.confirmController.DoShowConfirm("Sell: " + this.unitData.name + " for " + Singleton<GameController>.Instance.ConvertStringN0(this.playerData.characterDataVO.level * 10) + " Gold", this.unitData.description, sprite, true, this.unitData.star, new System.Action(this.DoSelectAvailableUnitCallback), new System.Action(this.DoCancelAvailableUnitCallback));
+			Singleton<GameController>.Instance.confirmController.DoShowConfirm("Sell: " + this.unitData.name + " for " + Singleton<GameController>.Instance.ConvertStringN0(this.playerData.characterDataVO.level * 10) + " Gold", this.unitData.description, sprite, true, this.unitData.star, new System.Action(this.DoSellAvailableUnitCallback), new System.Action(this.DoCancelAvailableUnitCallback));
 		}
 		else if (Singleton<GameController>.Instance.GetCurrentLanguage() == 1)
 		{
-			Singleton<GameController>.Instance.confirmController.DoShowConfirm("ขาย: " + this.unitData.name + " ได้รับ " + Singleton<GameController>.Instance.ConvertStringN0(this.playerData.characterDataVO.level * 10) + " Gold", this.unitData.descriptionTH, sprite, true, this.unitData.star, new System.Action(this.DoSelectAvailableUnitCallback), new System.Action(this.DoCancelAvailableUnitCallback));
+			Singleton<GameController>.Instance.confirmController.DoShowConfirm("ขาย: " + this.unitData.name + " ได้รับ " + Singleton<GameController>.Instance.ConvertStringN0(this.playerData.characterDataVO.level * 10) + " Gold", this.unitData.descriptionTH, sprite, true, this.unitData.star, new System.Action(this.DoSellAvailableUnitCallback), new System.Action(this.DoCancelAvailableUnitCallback));
 		}
 		Singleton<GameController>.Instance.changeUnitGameObject.SetActive(false);
 	}
