@@ -20,6 +20,7 @@ public class ExpPopUpController : MonoBehaviour {
     {
         if(isPlay && playTime > 0)
         {
+            playTime -= Time.deltaTime;
             if (saveMoreLevelUpCount > 0)
             {
                 if (Random.Range(0, 3) == 0)
