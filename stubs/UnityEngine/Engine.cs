@@ -105,8 +105,30 @@ namespace UnityEngine
             {
                 var property = base.CreateProperty(member, memberSerialization);
                 property.Readable = property.Writable = true;
+                if (!typeof(Object).IsAssignableFrom(property.PropertyType))
+                {
+                    property.ValueProvider = new NullAsEmpty(property.ValueProvider, property.PropertyType);
+                }
                 return property;
             }
+        }
+
+        // Unity writes a null string, array, list or data class as an empty one.
+        class NullAsEmpty : IValueProvider
+        {
+            readonly IValueProvider inner;
+            readonly Type type;
+
+            public NullAsEmpty(IValueProvider inner, Type type)
+            {
+                this.inner = inner;
+                this.type = type;
+            }
+
+            public object GetValue(object target) => inner.GetValue(target)
+                ?? (type == typeof(string) ? "" : type.IsArray ? Array.CreateInstance(type.GetElementType(), 0) : Activator.CreateInstance(type, true));
+
+            public void SetValue(object target, object value) => inner.SetValue(target, value);
         }
     }
 
