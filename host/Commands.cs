@@ -1,5 +1,6 @@
 // The host's typed commands, each what a player's tap, hold, key or look does; every command but show and quit runs frames.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -98,7 +99,8 @@ public static class Commands
     }
 
     // A button's onClick: a public method of a component on the object or on its nearest parent that has one (a button reaching
-    // its panel's controller), or GameObject.SetActive, which reaches inactive objects too; a non-interactable button does nothing.
+    // its panel's controller), else, for a button, on the first object of the scene that has one (a button reaching the player),
+    // or GameObject.SetActive, which reaches inactive objects too; a non-interactable button does nothing.
     static void Call(GameObject go, string method, string arg, TextWriter output)
     {
         if (method == "SetActive")
@@ -111,7 +113,12 @@ public static class Commands
         {
             throw new ArgumentException(go.name + " is not interactable");
         }
-        for (Transform target = go.transform; target != null; target = target.parent)
+        List<GameObject> targets = new List<GameObject>();
+        for (Transform parent = go.transform; parent != null; parent = parent.parent)
+        {
+            targets.Add(parent.gameObject);
+        }
+        foreach (GameObject target in button == null ? targets : targets.Concat(EngineHost.SceneObjects))
         {
             foreach (Type t in gameTypes)
             {
@@ -134,7 +141,7 @@ public static class Commands
                 return;
             }
         }
-        throw new ArgumentException("no public " + method + (arg == null ? "()" : "(ARG)") + " on " + go.name + " or its parents");
+        throw new ArgumentException("no public " + method + (arg == null ? "()" : "(ARG)") + " on " + go.name + (button == null ? " or its parents" : ", its parents or the scene"));
     }
 
     // A dropdown's choice, then what its onValueChanged calls.

@@ -191,8 +191,9 @@ public static class Scene
 
         // Settings, the saving indicator, the blocker and the three pop-ups
         Transform setting = Obj("SettingPage", canvas).transform;
-        gc.sfxDisableGameObject = Obj("SfxButton", setting, typeof(Button));
-        gc.bgmDisableGameObject = Obj("BgmButton", setting, typeof(Button));
+        // The sound buttons switch, their Disable child greys out when off
+        gc.sfxDisableGameObject = Obj("SfxDisable", Obj("SfxButton", setting, typeof(Button)).transform, typeof(Button));
+        gc.bgmDisableGameObject = Obj("BgmDisable", Obj("BgmButton", setting, typeof(Button)).transform, typeof(Button));
         gc.languageDropdown = Add<Dropdown>("LanguageDropdown", setting);
         Add<ObjectController>("LinkButton", setting, typeof(Button)).url = "https://example.com/";
         SavingController saving = Add<SavingController>("Saving", canvas);

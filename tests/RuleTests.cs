@@ -161,7 +161,7 @@ public class RuleTests
         (bat.level, bat.gearSlot1Id, bat.gearSlot3Id) = (7, 1, 3);
 
         // the list is by unit id: Hero, Slime, Bat, Wolf
-        play.Run("call Player DoUnitButton", "call UnitController DoAvailableUnit", "call UnitItem#3 DoSelectAvailableUnit", "call SellButton DoSellButton");
+        play.Run("call UnitTab DoUnitButton", "call UnitTab DoAvailableUnit", "call UnitItem#3 DoSelectAvailableUnit", "call SellButton DoSellButton");
         Assert.Equal("Do you want to sell Bat for 70 Gold?\\n*Equipped gear on this units will automatic unequip.", Shown(play, "ConfirmPopUp", "ConfirmPopUp/Description"));
         play.Run("call ConfirmButton DoConfirmButton");
 
@@ -206,7 +206,7 @@ public class RuleTests
     {
         Play play = new Play().Enter();
         Play.Game.playerDataVO.data[0].characterDataVO.sAgi = 100;
-        play.Run("call GameController StartBattle", "wait 2");
+        play.Run("call StartBattle StartBattle", "wait 2");
         var bands = new (float off, string text, float multiplier)[] { (5, "PERFECT", 1f), (-15, "GREAT", 0.8f), (25, "COOL", 0.6f), (-35, "GOOD", 0.4f), (45, "BAD", 0.2f) };
         foreach (var band in bands)
         {
@@ -227,7 +227,7 @@ public class RuleTests
     {
         // seed 2: both sides start at speed 1 and the player wins the draw
         Play play = new Play(seed: 2).Enter();
-        string start = play.Run("call GameController StartBattle", "wait 1.1", "show Turn", "show BattlePopUp");
+        string start = play.Run("call StartBattle StartBattle", "wait 1.1", "show Turn", "show BattlePopUp");
         Assert.Contains("Turn: Draw speed", start);
         Assert.Contains("BattlePopUp(Clone): Draw speed", start);
         Assert.Equal("1 | 1", Shown(play, "AttackSpeed", "AttackSpeed"));
@@ -237,7 +237,7 @@ public class RuleTests
         Assert.Equal(("Your turn", "2 | 1"), (Shown(play, "Turn", "Turn"), Shown(play, "AttackSpeed", "AttackSpeed")));
 
         // the player's 2 less the enemy's 1 leaves 1; the enemy gains its speed: 2
-        play.Run("call Player DoSkipFromAnyProcess", "wait 1.1");
+        play.Run("call SkipTurnButton DoSkipFromAnyProcess", "wait 1.1");
         Assert.Equal(("Enemy turn", "1 | 2"), (Shown(play, "Turn", "Turn"), Shown(play, "AttackSpeed", "AttackSpeed")));
     }
 
@@ -249,9 +249,9 @@ public class RuleTests
         string alert = "";
         for (int win = 1; win <= 8 && alert == ""; win++)
         {
-            play.Run("call GameController StartBattle", "wait 2");
+            play.Run("call StartBattle StartBattle", "wait 2");
             Play.Game.enemy.characterDataVO.healthPoint = 0;
-            alert = Count(play.Run("call Player DoSkipFromAnyProcess", "wait 12"), "[audio] Play BossAlert") > 0 ? play.Show("BossAlertPopUp") : "";
+            alert = Count(play.Run("call SkipTurnButton DoSkipFromAnyProcess", "wait 12"), "[audio] Play BossAlert") > 0 ? play.Show("BossAlertPopUp") : "";
             if (alert == "")
             {
                 // map 0 has 4 monsters: the rate shows from the 3rd win, +25% for each win without the boss
@@ -287,7 +287,7 @@ public class RuleTests
         UnityEngine.Purchasing.StandardPurchasingModule.AnswerPaid = true;
         try
         {
-            string shown = play.Run("call Player DoShopButton", "call CrystalPack#3 DoBuyCrystalWithMoney", "wait 1", "show CrystalBoughtPopUp");
+            string shown = play.Run("call ShopTab DoShopButton", "call CrystalPack#3 DoBuyCrystalWithMoney", "wait 1", "show CrystalBoughtPopUp");
             Assert.Contains("CrystalBoughtPopUp(Clone)/Text: +900 Crystal", shown);
             Assert.Equal(910, Play.Game.playerDataVO.crystal);
             Assert.Equal("910", Shown(play, "CrystalPackPage", "CrystalPackPage/Crystal"));
@@ -331,7 +331,7 @@ public class RuleTests
     public void CriticalHit_MultipliesByDamageRateLessTheDefendersCriticalDefense()
     {
         Play play = new Play().Enter();
-        play.Run("call GameController StartBattle", "wait 1.1");
+        play.Run("call StartBattle StartBattle", "wait 1.1");
         CharacterDataVO attacker = Play.Game.player.characterDataVO, defender = Play.Game.enemy.characterDataVO;
         // no perfect flee (rate below every roll), no flee (hit covers it), a sure critical
         (defender.perfectFleeRate, defender.fleeRate, attacker.hitRate, attacker.criticalRate) = (-1f, 0f, 100f, 100f);
