@@ -155,7 +155,8 @@ public static class Commands
         }
     }
 
-    // The texts a player sees below ROOT (or all): active, enabled, not empty; rich-text tags left out, line breaks as \n.
+    // The texts a player sees below ROOT (or all): active, enabled, not empty; rich-text tags left out, line breaks as \n;
+    // and the turned objects (the attack's needle and target) by their local z angle in whole degrees.
     static void Show(GameObject root, TextWriter output)
     {
         foreach (GameObject go in EngineHost.SceneObjects.Where(g => g.activeInHierarchy))
@@ -165,6 +166,11 @@ public static class Commands
             if (path != null)
             {
                 output.WriteLine(path + ": " + Regex.Replace(text.text, "</?(color|size|b|i)(=[^>]*)?>", "").TrimEnd('\n').Replace("\n", "\\n"));
+            }
+            float angle = go.transform.localEulerAngles.z;
+            if (angle != 0f && PathOf(go, root) is string turned)
+            {
+                output.WriteLine(turned + ": angle " + Math.Round(angle));
             }
         }
     }
