@@ -1,6 +1,6 @@
 // One short test a job of JOBS.md, each played through the host's scene with the host's commands.
 using System.IO;
-using UnityEngine;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class JobTests
@@ -48,10 +48,11 @@ public class JobTests
     public void Skills_ConfirmShowsSkillThenMassStrikeSpendsSpAndCountsTaps()
     {
         Play play = new Play().Enter();
-        play.Run("call GameController StartBattle");
+        play.Run("call StartBattle StartBattle");
+        Assert.Contains("! no active object StartBattle", play.Run("call StartBattle StartBattle"));
         MyTurn(play);
-        Assert.Contains("! ConfirmButton is not interactable", play.Run("call Player DoSkill3Button", "call ConfirmButton DoConfirmButton", "call CancelButton DoCancelButton"));
-        string cast = play.Run("call Player DoSkill4Button", "show ConfirmPopUp", "call ConfirmButton DoConfirmButton", "wait 7");
+        Assert.Contains("! ConfirmButton is not interactable", play.Run("call BattleSkill3 DoSkill3Button", "call ConfirmButton DoConfirmButton", "call CancelButton DoCancelButton"));
+        string cast = play.Run("call BattleSkill4 DoSkill4Button", "show ConfirmPopUp", "call ConfirmButton DoConfirmButton", "wait 7");
         Assert.Contains("Title: Mass Strike", cast);
         Assert.Contains("Description: Tap fast! Damage grows with your taps.", cast);
         for (int i = 0; i < 30; i++)
@@ -71,14 +72,16 @@ public class JobTests
         CharacterDataVO hero = Play.Game.player.saveCharacterDataVO;
         hero.statusPoint = 2;
         hero.sStr = 99;
-        Assert.Contains("StrUp/Label: +", play.Run("call Player DoCharacterButton", "call Player DoStatusUpgradeButton", "show StatusPage"));
-        string page = play.Run("call Player DoStrUpgrade", "call Player DoStrUpgrade", "show StatusPage");
+        Assert.Contains("StrUp/Label: +", play.Run("call Player DoCharacterButton", "call StatusTab DoStatusUpgradeButton", "show StatusPage"));
+        string page = play.Run("call StrUp DoStrUpgrade", "call StrUp DoStrUpgrade", "show StatusPage");
+        Assert.Contains("! no active object StrUp", page);
         Assert.Contains("Strength: 100", page);
         Assert.Contains("Status Point: 1", page);
-        Assert.DoesNotContain("StrUp/Label", page);
         Assert.Contains("AgiUp/Label: +", page);
-        page = play.Run("call Player DoAgiUpgrade", "show StatusPage");
+        page = play.Run("call AgiUp DoAgiUpgrade", "call LukUp DoLukUpgrade", "show StatusPage");
+        Assert.Contains("! no active object LukUp", page);
         Assert.Contains("Agility: 2", page);
+        Assert.Contains("Lucky: 1", page);
         Assert.Contains("Status Point: 0", page);
         Assert.DoesNotContain("Up/Label", page);
     }
@@ -86,7 +89,7 @@ public class JobTests
     [Fact]
     public void SkillPage_ShowsSkillsAndDescriptionWithSpOrPassive()
     {
-        string page = new Play().Enter().Run("call Player DoSkillUpgradeButton", "show SkillPage", "call Skill1 DoShowSkillDescription", "show SkillDescription",
+        string page = new Play().Enter().Run("call SkillTab DoSkillUpgradeButton", "show SkillPage", "call Skill1 DoShowSkillDescription", "show SkillDescription",
             "call Skill3 DoShowSkillDescription", "show SkillDescription");
         Assert.Contains("Skill4/Name: Mass Strike", page);
         Assert.Contains("SkillDescription: Power Shot\\nMagical damage of twice your physical attack.\\nUse: 1 SP", page);
@@ -98,13 +101,13 @@ public class JobTests
     {
         Play play = new Play().Enter();
         Play.Game.playerDataVO.myGears.AddRange(new[] { 1, 7 });
-        string page = play.Run("call Player DoGearUpgradeButton", "call GearController DoAvailableGear 1", "show GearList", "call GearItem#2 DoSelectAvailableGear",
-            "show GearSlot1", "call Player DoCharacterButton", "call Player DoStatusUpgradeButton", "show PAtk");
+        string page = play.Run("call GearTab DoGearUpgradeButton", "call GearSlot1 DoAvailableGear 1", "show GearList", "call GearItem#2 DoSelectAvailableGear",
+            "show GearSlot1", "call Player DoCharacterButton", "call StatusTab DoStatusUpgradeButton", "show PAtk");
         Assert.Contains("Name: Wooden Sword\\nA plain sword.", page);
         Assert.Contains("GearSlot1/Name: Wooden Sword", page);
         Assert.Contains("Physical Attack: 15", page);
-        page = play.Run("call GearSelect SetActive true", "call GearController DoAvailableGear 1", "call GearItem#2 DoSelectAvailableGear", "show GearSlot1",
-            "call GearSelect SetActive true", "call GearController DoAvailableGear 1", "show GearList",
+        page = play.Run("call GearSelect SetActive true", "call GearSlot1 DoAvailableGear 1", "call GearItem#2 DoSelectAvailableGear", "show GearSlot1",
+            "call GearSelect SetActive true", "call GearSlot1 DoAvailableGear 1", "show GearList",
             "call GearSlot1 DoShowGearDescription", "wait 1", "show GearDescription", "mouse up");
         Assert.Contains("GearSlot1/Name: Iron Dagger", page);
         Assert.Contains("GearItem(Clone)/Name: Wooden Sword", page);
@@ -115,7 +118,7 @@ public class JobTests
     public void WorldMap_ConfirmSwitchesOpenMapAndSaves()
     {
         Play play = new Play().Enter();
-        string maps = play.Run("call Player DoWorldMapButton", "call WorldMapButton#2 DoSelectAvailableWorldMap", "call WorldMapButton#3 DoSelectAvailableWorldMap",
+        string maps = play.Run("call WorldMapTab DoWorldMapButton", "call WorldMapButton#2 DoSelectAvailableWorldMap", "call WorldMapButton#3 DoSelectAvailableWorldMap",
             "show ConfirmPopUp", "call ConfirmButton DoConfirmButton", "show StartBattle");
         Assert.Contains("! WorldMapButton is not interactable", maps);
         Assert.Contains("Description: Travel to Frozen Lake?", maps);
@@ -131,8 +134,8 @@ public class JobTests
         game.playerDataVO.data.Add(game.AddNewUnitToSave(22));
         game.playerDataVO.data.Add(game.AddNewUnitToSave(23));
         game.playerDataVO.data[2].characterDataVO.level = 3;
-        string units = play.Run("call UnitController DoAvailableUnit", "show UnitList", "call UnitItem#2 DoSelectAvailableUnit", "call ConfirmButton DoConfirmButton",
-            "show CharacterPage", "call UnitPage SetActive true", "call ChangeUnit SetActive true", "call UnitController DoAvailableUnit",
+        string units = play.Run("call UnitTab DoAvailableUnit", "show UnitList", "call UnitItem#2 DoSelectAvailableUnit", "call ConfirmButton DoConfirmButton",
+            "show CharacterPage", "call UnitPage SetActive true", "call ChangeUnit SetActive true", "call UnitTab DoAvailableUnit",
             "call UnitItem#3 DoSelectAvailableUnit", "call ResetButton DoResetButton", "call ConfirmButton DoConfirmButton", "show OkayPopUp",
             "call UnitItem#3 DoSelectAvailableUnit", "call SellButton DoSellButton", "call ConfirmButton DoConfirmButton", "show OkayPopUp", "show MainMenu");
         Assert.Contains("UnitItem(Clone)/Name: Bat", units);
@@ -148,7 +151,7 @@ public class JobTests
     public void Gacha_BuyWithGoldGivesAUnitWithItsPopUpAndSaves()
     {
         Play play = new Play().Enter();
-        string shop = play.Run("call Player DoShopButton", "call Player DoUnitCrystalButton", "show UnitCrystalList", "call UnitCrystal#1 DoBuyCrystal",
+        string shop = play.Run("call ShopTab DoShopButton", "call Player DoUnitCrystalButton", "show UnitCrystalList", "call UnitCrystal#1 DoBuyCrystal",
             "call GoldButton DoGoldButton", "show ConfirmPopUp", "call ConfirmButton DoConfirmButton", "wait 1", "show CrystalPopUp");
         Assert.Contains("3-Star Unit Crystal\\n300 Gold or 10 Crystal", shop);
         Assert.Contains("Title: Buy 1-Star Unit Crystal", shop);
@@ -160,7 +163,7 @@ public class JobTests
     [Fact]
     public void CrystalPack_UnpaidAddsNothingAndTellsThePlayer()
     {
-        string shop = new Play().Enter().Run("call Player DoShopButton", "show CrystalPackPage", "call CrystalPack#1 DoBuyCrystalWithMoney", "wait 1",
+        string shop = new Play().Enter().Run("call ShopTab DoShopButton", "show CrystalPackPage", "call CrystalPack#1 DoBuyCrystalWithMoney", "wait 1",
             "show OkayPopUp", "show MainMenu");
         Assert.Contains("CrystalPack/Info: 100 Crystal", shop);
         Assert.Contains("No Crystal was added.", shop);
@@ -173,7 +176,7 @@ public class JobTests
         Play play = new Play().Enter();
         Assert.Contains("MainMenu/Crystal: 11", play.Run("call GameController ShowPoster", "wait 1", "show MainMenu"));
         Assert.Contains("MainMenu/Crystal: 13", play.Run("call GameController ShowVideo", "wait 1", "show MainMenu"));
-        Assert.Contains("[ads] banner removed", play.Run("call GameController StartBattle"));
+        Assert.Contains("[ads] banner removed", play.Run("call StartBattle StartBattle"));
         Play none = new Play(noAds: true).Enter();
         string failed = none.Run("call GameController ShowVideo", "wait 1", "show FailedToLoadAdsPopUp", "show MainMenu");
         Assert.Contains("Currently had no Ads. Please try again.", failed);
@@ -185,8 +188,9 @@ public class JobTests
     {
         Play play = new Play().Enter();
         Assert.Contains("[audio] Play ButtonPressed", play.Run("call Player DoSettingButton", "call SoundEffectController SFXButtonPressed"));
-        Assert.DoesNotContain("[audio]", play.Run("call Player DoSfxButton", "call SoundEffectController SFXButtonPressed"));
-        string thai = play.Run("call GameController DoShowLanguageDropdown", "select LanguageDropdown 1", "call Player DoWorldMapButton",
+        Assert.DoesNotContain("[audio]", play.Run("call SfxButton DoSfxButton", "call SoundEffectController SFXButtonPressed"));
+        Assert.Contains("[audio] Play ButtonPressed", play.Run("call SfxButton DoSfxButton", "call SoundEffectController SFXButtonPressed"));
+        string thai = play.Run("call GameController DoShowLanguageDropdown", "select LanguageDropdown 1", "call WorldMapTab DoWorldMapButton",
             "call WorldMapButton#3 DoSelectAvailableWorldMap", "show ConfirmPopUp");
         Assert.Contains("Description: เดินทางไป ทะเลสาบน้ำแข็ง?", thai);
         Assert.Contains("ConfirmButton/Label: ยืนยัน", thai);
@@ -196,7 +200,7 @@ public class JobTests
     public void Saving_NotDuringAFightIfAskedSoSaveAndPauseWrite()
     {
         Play play = new Play().Enter();
-        play.Run("call GameController StartBattle", "call GameController SaveIfNotFight");
+        play.Run("call StartBattle StartBattle", "call GameController SaveIfNotFight");
         Assert.False(File.Exists(Path.Combine(play.Data, "playerData.json")));
         Assert.Contains("Player data saved.", play.Run("call GameController Save"));
         Play.Game.playerDataVO.crystal = 77;
@@ -232,7 +236,7 @@ public class JobTests
     {
         Play play = new Play().Enter();
         Play.Game.player.saveCharacterDataVO.sStr = 7;
-        string panel = play.Run("call GameController StartBattle", "wait 1", "call GameController RefreshBattleStatus", "show BattleStatusPanel");
+        string panel = play.Run("call StartBattle StartBattle", "wait 1", "call GameController RefreshBattleStatus", "show BattleStatusPanel");
         Assert.Contains("PlayerStatus/Str: STR: 7", panel);
         Assert.Contains("EnemyStatus/Str: STR: 1", panel);
         Assert.Contains("EnemyStatus/HP: HP: 50", panel);
@@ -261,21 +265,27 @@ public class JobTests
         }
     }
 
-    // Attacks on every turn until the battle ends: holds, and releases when the needle has turned to the target's angle.
+    // Attacks on every turn until the battle ends: holds, and releases when the needle shown has turned to the target's angle.
     static string WinBattle(Play play)
     {
-        Transform needle = Play.Game.playerSkillCheckGameObject.transform, target = Play.Game.targetSkillCheckGameObject.transform;
-        string seen = play.Run("call GameController StartBattle");
+        string seen = play.Run("call StartBattle StartBattle");
         for (int turn = 0; turn < 30 && GameController.isBattleStarted; turn++)
         {
             MyTurn(play);
             play.Run("mouse down", "call GameController PlayerStartAttack");
-            for (int f = 0; f < 90 && (needle.localEulerAngles.z == 0f || needle.localEulerAngles.z > target.localEulerAngles.z + 8f); f++)
+            for (int f = 0; f < 90 && GameController.isBattleStarted && !OnTarget(play.Show("AttackCheck")); f++)
             {
                 play.Run("wait 0.03");
             }
             seen += play.Run("mouse up", "wait 1.2", "show AttackCheckPopUp");
         }
         return seen;
+    }
+
+    // The needle has turned down to within 8 degrees of the target, by the angles show prints.
+    static bool OnTarget(string shown)
+    {
+        Match m = Regex.Match(shown, @"PlayerSkillCheck: angle (\d+)\s+\S*TargetSkillCheck: angle (\d+)");
+        return m.Success && int.Parse(m.Groups[1].Value) <= int.Parse(m.Groups[2].Value) + 8;
     }
 }
