@@ -161,16 +161,20 @@ public static class Commands
     {
         foreach (GameObject go in EngineHost.SceneObjects.Where(g => g.activeInHierarchy))
         {
+            string path = PathOf(go, root);
+            if (path == null)
+            {
+                continue;
+            }
             Text text = go.GetComponent<Text>();
-            string path = text != null && text.enabled && !string.IsNullOrEmpty(text.text) ? PathOf(go, root) : null;
-            if (path != null)
+            if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
             {
                 output.WriteLine(path + ": " + Regex.Replace(text.text, "</?(color|size|b|i)(=[^>]*)?>", "").TrimEnd('\n').Replace("\n", "\\n"));
             }
             float angle = go.transform.localEulerAngles.z;
-            if (angle != 0f && PathOf(go, root) is string turned)
+            if (angle != 0f)
             {
-                output.WriteLine(turned + ": angle " + Math.Round(angle));
+                output.WriteLine(path + ": angle " + Math.Round(angle));
             }
         }
     }

@@ -77,6 +77,7 @@ public class JobTests
         Assert.Contains("! no active object StrUp", page);
         Assert.Contains("Strength: 100", page);
         Assert.Contains("Status Point: 1", page);
+        Assert.DoesNotContain("StrUp/Label", page);
         Assert.Contains("AgiUp/Label: +", page);
         page = play.Run("call AgiUp DoAgiUpgrade", "call LukUp DoLukUpgrade", "show StatusPage");
         Assert.Contains("! no active object LukUp", page);
