@@ -237,8 +237,11 @@ public class JobTests
     {
         Play play = new Play().Enter();
         Play.Game.player.saveCharacterDataVO.sStr = 7;
+        Play.Game.player.saveCharacterDataVO.gearSlot1Id = 1; // Wooden Sword: STR +1, Physical Attack +5
         string panel = play.Run("call StartBattle StartBattle", "wait 1", "call GameController RefreshBattleStatus", "show BattleStatusPanel");
-        Assert.Contains("PlayerStatus/Str: STR: 7", panel);
+        Assert.Contains("PlayerStatus/Str: STR: 8", panel);
+        Assert.Contains("PlayerStatus/PAtk: P.ATK: 85", panel);
+        Assert.Equal(7, Play.Game.playerDataVO.data[0].characterDataVO.sStr);
         Assert.Contains("EnemyStatus/Str: STR: 1", panel);
         Assert.Contains("EnemyStatus/HP: HP: 50", panel);
     }

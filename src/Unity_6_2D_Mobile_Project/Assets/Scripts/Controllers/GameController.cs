@@ -1186,22 +1186,20 @@ public class GameController : Singleton<GameController>
 
     void StartBattleCallback()
     {
-        player.saveCharacterDataVO.DoCalculateCurrentStatus();
-        enemy.saveCharacterDataVO.DoCalculateCurrentStatus();
         player.characterDataVO.DoCalculateCurrentStatus();
         enemy.characterDataVO.DoCalculateCurrentStatus();
 
         tempPlayerCharacterDataVO.Clone(player.saveCharacterDataVO);
         tempEnemyCharacterDataVO.Clone(enemy.saveCharacterDataVO);
 
-        player.saveCharacterDataVO.healthPoint = player.saveCharacterDataVO.maxHealthPoint;
+        player.saveCharacterDataVO.healthPoint = player.characterDataVO.maxHealthPoint;
         player.characterDataVO.healthPoint = player.characterDataVO.maxHealthPoint;
-        player.saveCharacterDataVO.spiritPoint = player.saveCharacterDataVO.maxSpiritPoint;
+        player.saveCharacterDataVO.spiritPoint = player.characterDataVO.maxSpiritPoint;
         player.characterDataVO.spiritPoint = player.characterDataVO.maxSpiritPoint;
 
-        enemy.saveCharacterDataVO.healthPoint = enemy.saveCharacterDataVO.maxHealthPoint;
+        enemy.saveCharacterDataVO.healthPoint = enemy.characterDataVO.maxHealthPoint;
         enemy.characterDataVO.healthPoint = enemy.characterDataVO.maxHealthPoint;
-        enemy.saveCharacterDataVO.spiritPoint = enemy.saveCharacterDataVO.maxSpiritPoint;
+        enemy.saveCharacterDataVO.spiritPoint = enemy.characterDataVO.maxSpiritPoint;
         enemy.characterDataVO.spiritPoint = enemy.characterDataVO.maxSpiritPoint;
 
         player.CheckHealthPoint();
