@@ -278,6 +278,14 @@ public class RuleTests
         Assert.Contains("LevelUpPopUp(Clone): Level Up!", shown);
         Assert.Equal("6/40 (15%)", Shown(play, "ExpPopUp", "ExpPopUp(Clone)/Exp"));
         Assert.Equal("+66", Shown(play, "ExpPopUp", "ExpPopUp(Clone)/ExpPlus"));
+
+        // level 10 + 215: the bar can't fill 100 in the 4 seconds, so the two level-ups left come when the time is up, then 5 of 120
+        play.Run("wait 1");
+        Play.Game.player.saveCharacterDataVO.level = 10;
+        Play.Game.ShowExpPopUp(Play.Game.player, 215);
+        shown = play.Run("wait 4.5", "show LevelUpPopUp");
+        Assert.Equal(2, Count(shown, "[audio] Play LevelUp01"));
+        Assert.Equal("5/120 (4%)", Shown(play, "ExpPopUp", "ExpPopUp(Clone)/Exp"));
     }
 
     [Fact]

@@ -18,7 +18,7 @@ public class ExpPopUpController : MonoBehaviour {
 
     private void Update()
     {
-        if(isPlay && playTime > 0)
+        if(isPlay)
         {
             playTime -= Time.deltaTime;
             if (saveMoreLevelUpCount > 0)
@@ -50,7 +50,7 @@ public class ExpPopUpController : MonoBehaviour {
                         return;
                     }
                 }
-                else if (currentExp > maxExp)
+                else if (currentExp > maxExp || playTime <= 0.0f)
                 {
                     if (moreLevelUpCount > 0)
                     {
