@@ -242,6 +242,22 @@ public class RuleTests
     }
 
     [Fact]
+    public void DamageOverTime_PerfectlyDodgedAtTurnStart_StartsNoOtherTurn()
+    {
+        Play play = new Play().Enter();
+        Play.Game.playerDataVO.data[0].characterDataVO.sAgi = 100;
+        play.Run("call StartBattle StartBattle", "wait 2");
+        Assert.Equal(("Your turn", "100 | 1"), (Shown(play, "Turn", "Turn"), Shown(play, "AttackSpeed", "AttackSpeed")));
+        Play.Game.player.characterDataVO.perfectFleeRate = 1000f;
+
+        Play.Game.player.DoTakeMagicalDamage(Play.Game.enemy.characterDataVO, 5f, 1f, true);
+
+        Assert.Equal("Perfect dodge!!", Shown(play, "PlayerPopUpPoint", "PlayerPopUpPoint/BattlePopUp(Clone)"));
+        play.Run("wait 1");
+        Assert.Equal(("Your turn", "100 | 1"), (Shown(play, "Turn", "Turn"), Shown(play, "AttackSpeed", "AttackSpeed")));
+    }
+
+    [Fact]
     public void BossFoundRate_Rises25PercentAfterMaxMonsterMinus1Wins_UntilTheBossAppears()
     {
         Play play = new Play().Enter();

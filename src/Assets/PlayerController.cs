@@ -1526,7 +1526,8 @@ public class PlayerController : Singleton<PlayerController>
 			GameController.Instance.ShowBattlePopUp(isAI, "Perfect dodge!!", 1, 1.4f);
 			GameController.Instance.PlaySoundEffect("PerfectDodge");
 
-			GameController.Instance.TurnCalculator();
+			if (!isNoSkipTurn)
+				GameController.Instance.TurnCalculator();
 			return;
 		}
 
@@ -1550,7 +1551,7 @@ public class PlayerController : Singleton<PlayerController>
 		dealDamagePhysical = IncreaseDamage(dealDamagePhysical, 2);
 		dealDamagePhysical = ReduceDamage(dealDamagePhysical, 2);
 
-		if (IsReflectDamage(dealDamagePhysical, 2)) { GameController.Instance.TurnCalculator(); return; }
+		if (IsReflectDamage(dealDamagePhysical, 2)) { if (!isNoSkipTurn) GameController.Instance.TurnCalculator(); return; }
 
 		DrainHP(dealDamagePhysical, 2);
 		FinalTakeDamage(dealDamagePhysical, 2);
