@@ -63,6 +63,18 @@ public class JobTests
         play.Run("wait 7");
         Assert.Contains("SP: 0.1/1.1", play.Show("PlayerHUD"));
         Assert.Contains("HP: 9/50", play.Show("EnemyHUD")); // 30 taps: 41 damage; 4 taps or fewer: 9
+
+        // 8 taps: two steps of 0.1 above the lowest 0.5, x2: 21 x 1.4 - 1 = 28 damage
+        play = new Play(seed: 3).Enter();
+        play.Run("call StartBattle StartBattle");
+        MyTurn(play);
+        play.Run("call BattleSkill4 DoSkill4Button", "call ConfirmButton DoConfirmButton", "wait 7");
+        for (int i = 0; i < 8; i++)
+        {
+            play.Run("call TapButton DoTapSkillCheck");
+        }
+        play.Run("wait 7");
+        Assert.Contains("HP: 22/50", play.Show("EnemyHUD"));
     }
 
     [Fact]

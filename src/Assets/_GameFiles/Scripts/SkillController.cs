@@ -2543,7 +2543,6 @@ public class SkillController : Singleton<SkillController>
 			{
 				num2 -= 3;
 				num3 += 0.1f;
-				break;
 			}
 			if (num3 > 0.9f)
 			{
@@ -2575,12 +2574,11 @@ public class SkillController : Singleton<SkillController>
 		else if (GameController.skillCheckTapCount > 4)
 		{
 			int num2 = GameController.skillCheckTapCount;
-			float num3 = lowestMultiplierRate;
+			float num3 = lowestMultiplierRate / highestMultiplierRate;
 			while (num2 > 4)
 			{
 				num2 -= 3;
-				num3 += highestMultiplierRate / 10f;
-				break;
+				num3 += 0.1f;
 			}
 			if (num3 > 0.9f)
 			{
