@@ -1361,7 +1361,8 @@ public class GameController : Singleton<GameController>
                 }
             }
             Singleton<PlayerController>.Instance.getSkillUIController.gameObjects[i].GetComponent<ObjectController>().texts[1].text
-                = Singleton<PlayerController>.Instance.getSkillUIController.gameObjects[i].GetComponent<ObjectController>().skillData.skillName;
+                = Singleton<PlayerController>.Instance.getSkillUIController.gameObjects[i].GetComponent<ObjectController>().skillData == null ? ""
+                : Singleton<PlayerController>.Instance.getSkillUIController.gameObjects[i].GetComponent<ObjectController>().skillData.skillName;
         }
 
         for (int i = 4; i < 8; i++)
