@@ -189,6 +189,8 @@ public class JobTests
         Play play = new Play().Enter();
         Assert.Contains("MainMenu/Crystal: 11", play.Run("call GameController ShowPoster", "wait 1", "show MainMenu"));
         Assert.Contains("MainMenu/Crystal: 13", play.Run("call GameController ShowVideo", "wait 1", "show MainMenu"));
+        string map = play.Run("call WorldMapTab DoWorldMapButton", "call WorldMapButton#3 DoSelectAvailableWorldMap", "call ConfirmButton DoConfirmButton", "wait 1");
+        Assert.Matches("banner removed[\\s\\S]*banner shown", map);
         Assert.Contains("[ads] banner removed", play.Run("call StartBattle StartBattle"));
         Play none = new Play(noAds: true).Enter();
         string failed = none.Run("call GameController ShowVideo", "wait 1", "show FailedToLoadAdsPopUp", "show MainMenu");

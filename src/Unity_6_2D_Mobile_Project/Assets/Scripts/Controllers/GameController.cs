@@ -2966,6 +2966,10 @@ public class GameController : Singleton<GameController>
     public void ShowBanner()
     {
         string _bannerId = bannerId;
+        if (bannerView != null)
+        {
+            DestroyBanner();
+        }
         bannerView = new GoogleMobileAds.Api.BannerView(_bannerId, GoogleMobileAds.Api.AdSize.SmartBanner, GoogleMobileAds.Api.AdPosition.Bottom);
         GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
         bannerView.LoadAd(request);
