@@ -303,12 +303,12 @@ public class GameController : Singleton<GameController>
     }
     void ReleaseLeftClickCallback()
     {
-        float _playerSkillCheckGameObject = playerSkillCheckGameObject.GetComponent<Transform>().localEulerAngles.z;
-        float _targetSkillCheckGameObject = targetSkillCheckGameObject.GetComponent<Transform>().localEulerAngles.z;
+        float playerAngle = playerSkillCheckGameObject.GetComponent<Transform>().localEulerAngles.z;
+        float targetAngle = targetSkillCheckGameObject.GetComponent<Transform>().localEulerAngles.z;
 
         for (int i = 0; i < 5; i++)
         {
-            if (i == 4 || _playerSkillCheckGameObject >= 360f)
+            if (i == 4 || playerAngle >= 360f)
             {
                 GameObject attackCheckText = Instantiate(attackCheckPopUpPrefab, mainCanvasTransform);
                 attackCheckText.GetComponent<Animator>().SetInteger("key", 4);
@@ -322,9 +322,9 @@ public class GameController : Singleton<GameController>
             {
                 pen = 10 * i;
             }
-            float min = _targetSkillCheckGameObject - (10f+ pen);
-            float max = _targetSkillCheckGameObject + (10f+ pen);
-            if (_playerSkillCheckGameObject > min && _playerSkillCheckGameObject < max)
+            float min = targetAngle - (10f+ pen);
+            float max = targetAngle + (10f+ pen);
+            if (playerAngle > min && playerAngle < max)
             {
                 if (i == 0)
                 {
