@@ -2163,15 +2163,15 @@ public class GameController : Singleton<GameController>
             to = playerCharacterPoint;
         }
 
-        GameObject newBattlePopUp = Instantiate(physicalAttackParticlePrefab, from);
+        GameObject newParticle = Instantiate(physicalAttackParticlePrefab, from);
         Vector3 newVec = new Vector3(from.position.x - 0.4f, from.position.y, from.position.z);
         if (isEnemy)
         {
             newVec = new Vector3(from.position.x, from.position.y, from.position.z);
         }
-        newBattlePopUp.transform.position = newVec;
-        Destroy(newBattlePopUp, 2f);
-        newBattlePopUp.GetComponent<ParticleController>().SetTarget(to, 3.4f, false, false, true, false, false, false, true, takeDamageParticlePrefab, isEnemy);
+        newParticle.transform.position = newVec;
+        Destroy(newParticle, 2f);
+        newParticle.GetComponent<ParticleController>().SetTarget(to, 3.4f, false, false, true, false, false, false, true, takeDamageParticlePrefab, isEnemy);
     }
 
     public void ShowPhysicalAttackParticle(bool isEnemy, int animation)
@@ -2185,21 +2185,21 @@ public class GameController : Singleton<GameController>
             to = playerCharacterPoint;
         }
 
-        GameObject just = physicalAttackParticlePrefab;
+        GameObject particlePrefab = physicalAttackParticlePrefab;
         if (animation == 1)
         {
-            just = skillParticlePrefab[0];
+            particlePrefab = skillParticlePrefab[0];
         }
 
-        GameObject newBattlePopUp = Instantiate(just, from);
+        GameObject newParticle = Instantiate(particlePrefab, from);
         Vector3 newVec = new Vector3(from.position.x - 0.4f, from.position.y, from.position.z);
         if (isEnemy)
         {
             newVec = new Vector3(from.position.x, from.position.y, from.position.z);
         }
-        newBattlePopUp.transform.position = newVec;
-        Destroy(newBattlePopUp, 2f);
-        newBattlePopUp.GetComponent<ParticleController>().SetTarget(to, 3.4f, false, false, true, false, false, false, true, null, isEnemy);
+        newParticle.transform.position = newVec;
+        Destroy(newParticle, 2f);
+        newParticle.GetComponent<ParticleController>().SetTarget(to, 3.4f, false, false, true, false, false, false, true, null, isEnemy);
     }
 
     public void ShowMagicalAttackParticle(bool isEnemy, string name)
@@ -2213,25 +2213,25 @@ public class GameController : Singleton<GameController>
             to = playerCharacterPoint;
         }
 
-        GameObject just = physicalAttackParticlePrefab;
+        GameObject particlePrefab = physicalAttackParticlePrefab;
         for (int i = 0; i < skillParticlePrefab.Length; i++)
         {
             if (skillParticlePrefab[i].name == name)
             {
-                just = skillParticlePrefab[i];
+                particlePrefab = skillParticlePrefab[i];
                 break;
             }
         }
 
-        GameObject newBattlePopUp = Instantiate(just, from);
+        GameObject newParticle = Instantiate(particlePrefab, from);
         Vector3 newVec = new Vector3(from.position.x - 0.4f, from.position.y, from.position.z);
         if (isEnemy)
         {
             newVec = new Vector3(from.position.x, from.position.y, from.position.z);
         }
-        newBattlePopUp.transform.position = newVec;
-        Destroy(newBattlePopUp, 2f);
-        newBattlePopUp.GetComponent<ParticleController>().SetTarget(to, 3.4f, false, false, true, false, false, false, true, null, isEnemy);
+        newParticle.transform.position = newVec;
+        Destroy(newParticle, 2f);
+        newParticle.GetComponent<ParticleController>().SetTarget(to, 3.4f, false, false, true, false, false, false, true, null, isEnemy);
     }
 
     public void ShowCriticalFlashParticle()
@@ -2252,9 +2252,9 @@ public class GameController : Singleton<GameController>
             target = enemyPopUpPoint3D;
         }
 
-        GameObject newBattlePopUp = Instantiate(manaUseParticlePrefab, target.position, Quaternion.identity);
-        newBattlePopUp.transform.position = target.position;
-        Destroy(newBattlePopUp, 4f);
+        GameObject newParticle = Instantiate(manaUseParticlePrefab, target.position, Quaternion.identity);
+        newParticle.transform.position = target.position;
+        Destroy(newParticle, 4f);
     }
 
     public void ShowSkillParticle(string name)
@@ -2277,19 +2277,19 @@ public class GameController : Singleton<GameController>
             target = enemyHealthPointPopUpPoint;
         }
 
-        GameObject newBattlePopUp = null;
+        GameObject newParticle = null;
         if (!isBoss)
         {
             PlaySoundEffect("normalDead");
-            newBattlePopUp = Instantiate(normalDeadParticlePrefab, target);
+            newParticle = Instantiate(normalDeadParticlePrefab, target);
         }
         else
         {
             PlaySoundEffect("bossDead");
-            newBattlePopUp = Instantiate(bossDeadParticlePrefab, target);
+            newParticle = Instantiate(bossDeadParticlePrefab, target);
         }
-        newBattlePopUp.GetComponent<Transform>().position = target.position;
-        Destroy(newBattlePopUp, 6f);
+        newParticle.GetComponent<Transform>().position = target.position;
+        Destroy(newParticle, 6f);
     }
 
     public void ShowOkayPopUp(string title, string description)
@@ -2849,8 +2849,8 @@ public class GameController : Singleton<GameController>
             Destroy(newGadget, 6f);
 
             newGadget = Instantiate(crystalPopUpStarParticlePrefab);
-            var newPopUp = newGadget.GetComponent<ParticleSystem>().main;
-            newPopUp.startColor = SetImageColorFromStar(GetUnitDataVO(id).star);
+            var starParticleMain = newGadget.GetComponent<ParticleSystem>().main;
+            starParticleMain.startColor = SetImageColorFromStar(GetUnitDataVO(id).star);
             Destroy(newGadget, 5f);
 
             if (GetUnitDataVO(id).star >= 4)
@@ -2867,8 +2867,8 @@ public class GameController : Singleton<GameController>
             playerDataVO.myGears.Add(id);
 
             newGadget = Instantiate(crystalPopUpStarParticlePrefab);
-            var newPopUp = newGadget.GetComponent<ParticleSystem>().main;
-            newPopUp.startColor = SetImageColorFromStar(GetGearDataVO(id).star);
+            var starParticleMain = newGadget.GetComponent<ParticleSystem>().main;
+            starParticleMain.startColor = SetImageColorFromStar(GetGearDataVO(id).star);
             Destroy(newGadget, 5f);
 
             if (GetGearDataVO(id).star >= 4)
