@@ -2877,8 +2877,7 @@ public class GameController : Singleton<GameController>
             }
         }
 
-        var newGadget2 = Instantiate(crystalPopUpParticlePrefab);
-        Destroy(newGadget2, 8f);
+        Destroy(Instantiate(crystalPopUpParticlePrefab), 8f);
 
         Save();
     }
@@ -2965,12 +2964,11 @@ public class GameController : Singleton<GameController>
     #region Ads
     public void ShowBanner()
     {
-        string _bannerId = bannerId;
         if (bannerView != null)
         {
             DestroyBanner();
         }
-        bannerView = new GoogleMobileAds.Api.BannerView(_bannerId, GoogleMobileAds.Api.AdSize.SmartBanner, GoogleMobileAds.Api.AdPosition.Bottom);
+        bannerView = new GoogleMobileAds.Api.BannerView(bannerId, GoogleMobileAds.Api.AdSize.SmartBanner, GoogleMobileAds.Api.AdPosition.Bottom);
         GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
         bannerView.LoadAd(request);
         bannerView.OnAdLoaded += this.BannerHandleOnAdLoaded;
@@ -2993,8 +2991,7 @@ public class GameController : Singleton<GameController>
     public void ShowPoster()
     {
         savingGameObject.SetActive(true);
-        string _interId = interId;
-        interstitial = new GoogleMobileAds.Api.InterstitialAd(_interId);
+        interstitial = new GoogleMobileAds.Api.InterstitialAd(interId);
         GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
         interstitial.LoadAd(request);
         interstitial.OnAdLoaded += this.PosterHandleOnAdLoaded;
@@ -3045,9 +3042,8 @@ public class GameController : Singleton<GameController>
     public void ShowVideo()
     {
         savingGameObject.SetActive(true);
-        string _rewardId = rewardId;
         GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
-        this.rewardBasedVideo.LoadAd(request, _rewardId);
+        this.rewardBasedVideo.LoadAd(request, rewardId);
     }
     public void VideoHandleRewardBasedVideoFailedToLoad(object sender, EventArgs args)
     {
