@@ -879,10 +879,10 @@ public class PlayerController : Singleton<PlayerController>
 
 	private bool IsNoNeedAttackCheck()
 	{
-		int slot = 89;
-		if (CheckIsHadSkillInSlot(slot))
+		int checker = 89;
+		if (CheckIsHadSkillInSlot(checker))
 		{
-			GameController.Instance.ShowUnitCutIn(isAI, GameController.Instance.GetUnitDataVO(characterDataVO.id).photoName, GameController.Instance.GetSkillDataVO(slot).skillName, 1);
+			GameController.Instance.ShowUnitCutIn(isAI, GameController.Instance.GetUnitDataVO(characterDataVO.id).photoName, GameController.Instance.GetSkillDataVO(checker).skillName, 1);
 			return true;
 		}
 
@@ -1445,18 +1445,18 @@ public class PlayerController : Singleton<PlayerController>
 			GameController.Instance.PlaySoundEffect("Critical");
 
 			//Critical Damage
-			float checker = attacker.criticalDamageRate;
-			Debug.Log("<color=#ffd4a0>" + attacker.name + " Critical damage rate: " + GameController.Instance.ConvertStringN1(checker) + "</color>");
+			float criticalDamageRate = attacker.criticalDamageRate;
+			Debug.Log("<color=#ffd4a0>" + attacker.name + " Critical damage rate: " + GameController.Instance.ConvertStringN1(criticalDamageRate) + "</color>");
 
-			checker -= characterDataVO.criticalDefenseRate;
+			criticalDamageRate -= characterDataVO.criticalDefenseRate;
 			Debug.Log("<color=#ffd4a0>" + attacker.name +
-				" Critical damage rate: " + GameController.Instance.ConvertStringN1(checker) +
+				" Critical damage rate: " + GameController.Instance.ConvertStringN1(criticalDamageRate) +
 				" - " + characterDataVO.name +
 				" Critical defense rate: " + GameController.Instance.ConvertStringN1(characterDataVO.criticalDefenseRate) +
 				"</color>");
 
-			dealDamagePhysical *= checker;
-			Debug.Log("<color=#ffd4a0>" + attacker.name + " Critical damage rate: " + GameController.Instance.ConvertStringN1(checker) + "</color>");
+			dealDamagePhysical *= criticalDamageRate;
+			Debug.Log("<color=#ffd4a0>" + attacker.name + " Critical damage rate: " + GameController.Instance.ConvertStringN1(criticalDamageRate) + "</color>");
 		}
 
 		finalDamage = dealDamagePhysical;
@@ -1502,9 +1502,9 @@ public class PlayerController : Singleton<PlayerController>
 	public void DoTakeMagicalDamage(CharacterDataVO attacker, 
 		float damage, float damageMultiplier, bool isNoSkipTurn)
 	{
-		float dealDamagePhysical = damage * damageMultiplier;
+		float dealDamageMagical = damage * damageMultiplier;
 
-		Debug.Log("<color=#ffd4a0>" + attacker.name + " Magic Damage: " + GameController.Instance.ConvertStringN0(dealDamagePhysical) + "</color>");
+		Debug.Log("<color=#ffd4a0>" + attacker.name + " Magic Damage: " + GameController.Instance.ConvertStringN0(dealDamageMagical) + "</color>");
 
 		// Perfect flee formula
 		float criticalChecker = 0;
@@ -1531,32 +1531,32 @@ public class PlayerController : Singleton<PlayerController>
 			return;
 		}
 
-		float plainDamage = dealDamagePhysical;
+		float plainDamage = dealDamageMagical;
 
-		dealDamagePhysical -= IgnoreDamage(characterDataVO.magicalDefense, 2);
+		dealDamageMagical -= IgnoreDamage(characterDataVO.magicalDefense, 2);
 
-		if (dealDamagePhysical <= 0)
-			dealDamagePhysical = 0;
+		if (dealDamageMagical <= 0)
+			dealDamageMagical = 0;
 
 		Debug.Log("<color=#ffd4a0>" + attacker.name +
 			" Magic Damage: " + GameController.Instance.ConvertStringN0(plainDamage) +
 			" -= " + characterDataVO.name +
 			" Magic Defense: " + GameController.Instance.ConvertStringN0(characterDataVO.magicalDefense) +
-			" == " + GameController.Instance.ConvertStringN0(dealDamagePhysical) + "</color>");
+			" == " + GameController.Instance.ConvertStringN0(dealDamageMagical) + "</color>");
 
 		Debug.Log("<color=#ffd4a0>" + characterDataVO.name + " Health point: " + GameController.Instance.ConvertStringN0(characterDataVO.healthPoint) +
-			"-" + GameController.Instance.ConvertStringN0(dealDamagePhysical) + "</color>");
+			"-" + GameController.Instance.ConvertStringN0(dealDamageMagical) + "</color>");
 
 		// Do IncreaseDamage()
-		dealDamagePhysical = IncreaseDamage(dealDamagePhysical, 2);
-		dealDamagePhysical = ReduceDamage(dealDamagePhysical, 2);
+		dealDamageMagical = IncreaseDamage(dealDamageMagical, 2);
+		dealDamageMagical = ReduceDamage(dealDamageMagical, 2);
 
-		if (IsReflectDamage(dealDamagePhysical, 2)) { if (!isNoSkipTurn) GameController.Instance.TurnCalculator(); return; }
+		if (IsReflectDamage(dealDamageMagical, 2)) { if (!isNoSkipTurn) GameController.Instance.TurnCalculator(); return; }
 
-		DrainHP(dealDamagePhysical, 2);
-		FinalTakeDamage(dealDamagePhysical, 2);
+		DrainHP(dealDamageMagical, 2);
+		FinalTakeDamage(dealDamageMagical, 2);
 
-		GameController.Instance.ShowBattlePopUp(isAI, "-" + GameController.Instance.ConvertStringN0(dealDamagePhysical), 0, 2.5f);
+		GameController.Instance.ShowBattlePopUp(isAI, "-" + GameController.Instance.ConvertStringN0(dealDamageMagical), 0, 2.5f);
 
 		if (!isNoSkipTurn)
 			CheckHealthPoint(DoTakeMagicalDamageCallback);
