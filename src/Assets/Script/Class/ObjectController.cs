@@ -53,14 +53,14 @@ public class ObjectController : MonoBehaviour
 		{
 			texture2D = (Resources.Load("trueUnitImage/" + this.unitData.photoName) as Texture2D);
 		}
-		Sprite sprite = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+		Sprite sprite = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
 		if (Singleton<GameController>.Instance.GetCurrentLanguage() == 0)
 		{
-			Singleton<GameController>.Instance.confirmController.DoShowConfirm(this.unitData.name, this.unitData.description, sprite, true, this.unitData.star, new System.Action(this.DoSelectAvailableUnitCallback), new System.Action(this.DoCancelAvailableUnitCallback), new System.Action(this.DoSellAvailableUnitCallback), "Sell " + this.unitData.name, "Do you want to sell " + this.unitData.name + " for " + Singleton<GameController>.Instance.ConvertStringN0(this.playerData.characterDataVO.level * 10) + " Gold?" + "\n" + "*Equipped gear on this units will automatic unequip.", new System.Action(this.DoResetAvailableUnitCallback), "Confirm Reset Status", "Do you want to reset status of " + this.unitData.name + "?" + "\n" + "- This will reset all status." + "\n" + "- You will receive status point up to your level." + "\n" + "- Reset cost is 10 Crystal");
+			Singleton<GameController>.Instance.confirmController.DoShowConfirm(this.unitData.name, this.unitData.description, sprite, true, this.unitData.star, this.DoSelectAvailableUnitCallback, this.DoCancelAvailableUnitCallback, this.DoSellAvailableUnitCallback, "Sell " + this.unitData.name, "Do you want to sell " + this.unitData.name + " for " + Singleton<GameController>.Instance.ConvertStringN0(this.playerData.characterDataVO.level * 10) + " Gold?" + "\n" + "*Equipped gear on this units will automatic unequip.", this.DoResetAvailableUnitCallback, "Confirm Reset Status", "Do you want to reset status of " + this.unitData.name + "?" + "\n" + "- This will reset all status." + "\n" + "- You will receive status point up to your level." + "\n" + "- Reset cost is 10 Crystal");
 		}
 		else if (Singleton<GameController>.Instance.GetCurrentLanguage() == 1)
 		{
-			Singleton<GameController>.Instance.confirmController.DoShowConfirm(this.unitData.name, this.unitData.descriptionTH, sprite, true, this.unitData.star, new System.Action(this.DoSelectAvailableUnitCallback), new System.Action(this.DoCancelAvailableUnitCallback), new System.Action(this.DoSellAvailableUnitCallback), "ขาย " + this.unitData.name, "คุณต้องการขาย " + this.unitData.name + " เพื่อ " + Singleton<GameController>.Instance.ConvertStringN0(this.playerData.characterDataVO.level * 10) + " Gold?" + "\n" + "*Gear ที่อยู่ใน Unit จะถูกถอดคืนให้อัตโนมัติ", new System.Action(this.DoResetAvailableUnitCallback), "ยืนยัน Reset Status", "คุณต้องการ Reset Status ให้ " + this.unitData.name + "?" + "\n" + "- Status ทุกประเภทจะเหลือ 1" + "\n" + "- คุณจะได้รับ Status Point คืนทั้งหมด" + "\n" + "- ค่าใช้จ่ายคือ 10 Crystal");
+			Singleton<GameController>.Instance.confirmController.DoShowConfirm(this.unitData.name, this.unitData.descriptionTH, sprite, true, this.unitData.star, this.DoSelectAvailableUnitCallback, this.DoCancelAvailableUnitCallback, this.DoSellAvailableUnitCallback, "ขาย " + this.unitData.name, "คุณต้องการขาย " + this.unitData.name + " เพื่อ " + Singleton<GameController>.Instance.ConvertStringN0(this.playerData.characterDataVO.level * 10) + " Gold?" + "\n" + "*Gear ที่อยู่ใน Unit จะถูกถอดคืนให้อัตโนมัติ", this.DoResetAvailableUnitCallback, "ยืนยัน Reset Status", "คุณต้องการ Reset Status ให้ " + this.unitData.name + "?" + "\n" + "- Status ทุกประเภทจะเหลือ 1" + "\n" + "- คุณจะได้รับ Status Point คืนทั้งหมด" + "\n" + "- ค่าใช้จ่ายคือ 10 Crystal");
 		}
 		Singleton<GameController>.Instance.changeUnitGameObject.SetActive(false);
 	}
@@ -157,11 +157,11 @@ public class ObjectController : MonoBehaviour
 	{
 		if (Singleton<GameController>.Instance.GetCurrentLanguage() == 0)
 		{
-			Singleton<GameController>.Instance.confirmController.DoShowConfirm(this.worldMapData.worldMapName, this.worldMapData.worldMapDescription, new System.Action(this.DoSelectAvailableWorldMapCallback));
+			Singleton<GameController>.Instance.confirmController.DoShowConfirm(this.worldMapData.worldMapName, this.worldMapData.worldMapDescription, this.DoSelectAvailableWorldMapCallback);
 		}
 		else if (Singleton<GameController>.Instance.GetCurrentLanguage() == 1)
 		{
-			Singleton<GameController>.Instance.confirmController.DoShowConfirm(this.worldMapData.worldMapName, this.worldMapData.worldMapDescriptionTH, new System.Action(this.DoSelectAvailableWorldMapCallback));
+			Singleton<GameController>.Instance.confirmController.DoShowConfirm(this.worldMapData.worldMapName, this.worldMapData.worldMapDescriptionTH, this.DoSelectAvailableWorldMapCallback);
 		}
 	}
 
@@ -222,7 +222,7 @@ public class ObjectController : MonoBehaviour
 		{
 			texture2D = (Resources.Load("skillImage/" + this.skillData.type) as Texture2D);
 		}
-		this.images[0].sprite = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+		this.images[0].sprite = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
 	}
 
 	public void RefreshGearImage()
@@ -236,7 +236,7 @@ public class ObjectController : MonoBehaviour
 		{
 			texture2D = (Resources.Load("gearImage/" + this.gearData.type) as Texture2D);
 		}
-		this.images[0].sprite = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+		this.images[0].sprite = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
 	}
 
 	public void RefreshCrystal()
@@ -303,14 +303,14 @@ public class ObjectController : MonoBehaviour
 		{
 			texture2D = (Resources.Load("trueUnitImage/" + this.unitData.photoName) as Texture2D);
 		}
-		Sprite sprite = Sprite.Create(texture2D, new Rect(0f, 0f, (float)texture2D.width, (float)texture2D.height), new Vector2(0.5f, 0.5f));
+		Sprite sprite = Sprite.Create(texture2D, new Rect(0f, 0f, texture2D.width, texture2D.height), new Vector2(0.5f, 0.5f));
 		if (Singleton<GameController>.Instance.GetCurrentLanguage() == 0)
 		{
-			Singleton<GameController>.Instance.confirmController.DoShowConfirm("Sell: " + this.unitData.name + " for " + Singleton<GameController>.Instance.ConvertStringN0(this.playerData.characterDataVO.level * 10) + " Gold", this.unitData.description, sprite, true, this.unitData.star, new System.Action(this.DoSellAvailableUnitCallback), new System.Action(this.DoCancelAvailableUnitCallback));
+			Singleton<GameController>.Instance.confirmController.DoShowConfirm("Sell: " + this.unitData.name + " for " + Singleton<GameController>.Instance.ConvertStringN0(this.playerData.characterDataVO.level * 10) + " Gold", this.unitData.description, sprite, true, this.unitData.star, this.DoSellAvailableUnitCallback, this.DoCancelAvailableUnitCallback);
 		}
 		else if (Singleton<GameController>.Instance.GetCurrentLanguage() == 1)
 		{
-			Singleton<GameController>.Instance.confirmController.DoShowConfirm("ขาย: " + this.unitData.name + " ได้รับ " + Singleton<GameController>.Instance.ConvertStringN0(this.playerData.characterDataVO.level * 10) + " Gold", this.unitData.descriptionTH, sprite, true, this.unitData.star, new System.Action(this.DoSellAvailableUnitCallback), new System.Action(this.DoCancelAvailableUnitCallback));
+			Singleton<GameController>.Instance.confirmController.DoShowConfirm("ขาย: " + this.unitData.name + " ได้รับ " + Singleton<GameController>.Instance.ConvertStringN0(this.playerData.characterDataVO.level * 10) + " Gold", this.unitData.descriptionTH, sprite, true, this.unitData.star, this.DoSellAvailableUnitCallback, this.DoCancelAvailableUnitCallback);
 		}
 		Singleton<GameController>.Instance.changeUnitGameObject.SetActive(false);
 	}
