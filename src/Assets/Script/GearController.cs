@@ -48,11 +48,11 @@ public class GearController : Singleton<GearController>
         {
             bool found = false;
 
-            int gearData = Singleton<GameController>.Instance.playerDataVO.myGears[i];
+            int gearId = Singleton<GameController>.Instance.playerDataVO.myGears[i];
 
             for (int j = 0; j < allGearSelectPrefab.Count; j++)
             {
-                if (allGearSelectPrefab[j].GetComponent<ObjectController>().gearData.id == DoGetGearData(gearData).id)
+                if (allGearSelectPrefab[j].GetComponent<ObjectController>().gearData.id == DoGetGearData(gearId).id)
                 {
                     if (allGearSelectPrefab[j].GetComponent<ObjectController>().duplicateGearCount == 0)
                     {
@@ -82,7 +82,7 @@ public class GearController : Singleton<GearController>
             if (!found)
             {
                 GameObject go = Instantiate(gearSelectPrefab, transforms[0]);
-                go.GetComponent<ObjectController>().gearData = DoGetGearData(gearData);
+                go.GetComponent<ObjectController>().gearData = DoGetGearData(gearId);
 
                 if (Singleton<GameController>.Instance.GetCurrentLanguage() == 0)
                 {
@@ -93,8 +93,8 @@ public class GearController : Singleton<GearController>
                     go.GetComponent<ObjectController>().texts[0].text = "<size=" + go.GetComponent<ObjectController>().texts[0].fontSize / 1.5f + "><color=#" + ColorUtility.ToHtmlStringRGB(Singleton<GameController>.Instance.SetImageColorFromStar(go.GetComponent<ObjectController>().gearData.star)) + ">" + go.GetComponent<ObjectController>().gearData.gearName + "</color></size>\n<size=" + go.GetComponent<ObjectController>().texts[0].fontSize / 2 + ">" + go.GetComponent<ObjectController>().gearData.gearDescriptionTH + "</size>";
                 }
 
-                var txt = Resources.Load<Texture2D>("gearImage/" + go.GetComponent<ObjectController>().gearData.type);
-                go.GetComponent<ObjectController>().images[0].sprite = Sprite.Create(txt, new Rect(0, 0, txt.width, txt.height), new Vector2(.5f, .5f));
+                var texture = Resources.Load<Texture2D>("gearImage/" + go.GetComponent<ObjectController>().gearData.type);
+                go.GetComponent<ObjectController>().images[0].sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(.5f, .5f));
 
                 allGearSelectPrefab.Add(go);
 

@@ -68,10 +68,10 @@ public class GearCrystalController : Singleton<GearCrystalController>
                         go.GetComponent<ObjectController>().texts[0].text += go.GetComponent<ObjectController>().crystalData.crystalDescriptionTH;
                     }
 
-                    var txt = Resources.Load<Texture2D>("crystalImage/" + go.GetComponent<ObjectController>().crystalData.photoName);
-                    if (txt != null)
+                    var texture = Resources.Load<Texture2D>("crystalImage/" + go.GetComponent<ObjectController>().crystalData.photoName);
+                    if (texture != null)
                     {
-                        go.GetComponent<ObjectController>().images[0].sprite = Sprite.Create(txt, new Rect(0, 0, txt.width, txt.height), new Vector2(.5f, .5f));
+                        go.GetComponent<ObjectController>().images[0].sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(.5f, .5f));
                     }
                     else
                     {
@@ -125,10 +125,10 @@ public class GearCrystalController : Singleton<GearCrystalController>
                     allGearCrystalPrefab[j].GetComponent<ObjectController>().texts[0].text += allGearCrystalPrefab[j].GetComponent<ObjectController>().crystalData.crystalDescriptionTH;
                 }
 
-                var txt = Resources.Load<Texture2D>("crystalImage/" + allGearCrystalPrefab[j].GetComponent<ObjectController>().crystalData.photoName);
-                if (txt != null)
+                var texture = Resources.Load<Texture2D>("crystalImage/" + allGearCrystalPrefab[j].GetComponent<ObjectController>().crystalData.photoName);
+                if (texture != null)
                 {
-                    allGearCrystalPrefab[j].GetComponent<ObjectController>().images[0].sprite = Sprite.Create(txt, new Rect(0, 0, txt.width, txt.height), new Vector2(.5f, .5f));
+                    allGearCrystalPrefab[j].GetComponent<ObjectController>().images[0].sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(.5f, .5f));
                 }
                 else
                 {
