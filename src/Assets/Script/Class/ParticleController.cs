@@ -114,33 +114,33 @@ public class ParticleController : MonoBehaviour
 		if (this.target != null)
 		{
 			this.forNoLerpTimer += Time.deltaTime * 2f;
-			Vector3 vector = this.target.position;
+			Vector3 targetPosition = this.target.position;
 			if (this.isNotSetX)
 			{
-				vector.x = this.transform.position.x;
+				targetPosition.x = this.transform.position.x;
 			}
 			if (this.isNotSetY)
 			{
-				vector.y = this.transform.position.y;
+				targetPosition.y = this.transform.position.y;
 			}
 			if (this.isNotSetZ)
 			{
-				vector.z = this.transform.position.z;
+				targetPosition.z = this.transform.position.z;
 			}
 			if (this.isZeroX)
 			{
-				vector.x = 0f;
+				targetPosition.x = 0f;
 			}
 			if (this.isZeroY)
 			{
-				vector.y = 0f;
+				targetPosition.y = 0f;
 			}
 			if (this.isZeroZ)
 			{
-				vector.z = 0f;
+				targetPosition.z = 0f;
 			}
-			this.transform.position = Vector3.Lerp(this.transform.position, vector, Time.deltaTime * this.speed * this.forNoLerpTimer);
-			if (Vector3.Distance(this.transform.position, vector) <= 1f)
+			this.transform.position = Vector3.Lerp(this.transform.position, targetPosition, Time.deltaTime * this.speed * this.forNoLerpTimer);
+			if (Vector3.Distance(this.transform.position, targetPosition) <= 1f)
 			{
 				this.target = null;
 				if (!this.isEnemy)

@@ -24,10 +24,10 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
                     }
                     if (_instance == null)
                     {
-                        GameObject Object = new GameObject();
-                        _instance = Object.AddComponent<T>();
-                        Object.name = "(singleton) " + typeof(T).ToString();
-                        DontDestroyOnLoad(Object);
+                        GameObject singletonObject = new GameObject();
+                        _instance = singletonObject.AddComponent<T>();
+                        singletonObject.name = "(singleton) " + typeof(T).ToString();
+                        DontDestroyOnLoad(singletonObject);
                     }
                     return _instance;
                 }
