@@ -1854,7 +1854,7 @@ public class PlayerController : Singleton<PlayerController>
 			GameController.Instance.ShowSkillParticle(GameController.Instance.ConvertStringN0(checker));
 			GameController.Instance.ShowUnitCutIn(!isAI, GameController.Instance.GetUnitDataVO(target.characterDataVO.id).photoName, GameController.Instance.GetSkillDataVO(checker).skillName, 1);
 
-			target.ForceTakeDamage(target.characterDataVO.healthPoint, target.isAI);
+			ForceTakeDamage(characterDataVO.healthPoint, isAI);
 		}
 
 		// Skill: checker = xx
