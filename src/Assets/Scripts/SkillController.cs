@@ -2448,12 +2448,12 @@ public class SkillController : Singleton<SkillController>
 			buffDataVO.xTurnMax = 0;
 			buffDataVO.xTurn = buffDataVO.xTurnMax;
 			buffDataVO.text = sk.skillName;
-			buffDataVO.sStr = 10;
-			buffDataVO.sAgi = 10;
-			buffDataVO.sVit = 10;
-			buffDataVO.sInt = 10;
-			buffDataVO.sDex = 10;
-			buffDataVO.sLuk = 10;
+			buffDataVO.sStr = -10;
+			buffDataVO.sAgi = -10;
+			buffDataVO.sVit = -10;
+			buffDataVO.sInt = -10;
+			buffDataVO.sDex = -10;
+			buffDataVO.sLuk = -10;
 			target.characterDataVO.DoAddBuff(buffDataVO);
 			self.DoSkipFromAnyProcess();
 		}
