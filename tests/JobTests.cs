@@ -42,6 +42,12 @@ public class JobTests
         Assert.Contains("Refresh enemy unit image.", after);
         Assert.Contains("PLAY NOW", after);
         Assert.Contains("MainMenu/Gold: 110", after);
+
+        // Held past a full turn: released by itself at 353 degrees, near the target at 338, and still BAD
+        play = new Play(seed: 17).Enter();
+        play.Run("call StartBattle StartBattle");
+        MyTurn(play);
+        Assert.Contains("AttackCheckPopUp(Clone)/Text: BAD", play.Run("mouse down", "call GameController PlayerStartAttack", "wait 3.5", "show AttackCheckPopUp"));
     }
 
     [Fact]

@@ -308,7 +308,7 @@ public class GameController : Singleton<GameController>
 
         for (int i = 0; i < 5; i++)
         {
-            if (i == 4 || playerAngle >= 360f)
+            if (i == 4 || playerSkillCheckGameObject.GetComponent<Transform>().localRotation.z > 0f)
             {
                 GameObject attackCheckText = Instantiate(attackCheckPopUpPrefab, mainCanvasTransform);
                 attackCheckText.GetComponent<Animator>().SetInteger("key", 4);
