@@ -269,13 +269,17 @@ public class JobTests
     [Fact]
     public void EditorInit_GearTextsGetStatLinesAndListsGoByStar()
     {
-        new Play().Enter();
+        Play play = new Play().Enter();
         GameController game = Play.Game;
         Assert.Equal("A plain sword.\nSTR +1\nPhysical Attack +5\n", game.GetGearDataVO(1).gearDescription);
         Assert.Equal(new[] { 0, 22 }, game.unit1Star);
         Assert.Equal(new[] { 3 }, game.unit6Star);
         Assert.Equal(new[] { 1, 7 }, game.gear1Star);
         Assert.Equal(new[] { 6 }, game.gear6Star);
+
+        play.Run("call GameController EditorInit");
+        Assert.Equal(new[] { 0, 22 }, game.unit1Star);
+        Assert.Equal(new[] { 1, 7 }, game.gear1Star);
     }
 
     static string Saved(Play play) => File.ReadAllText(Path.Combine(play.Data, "playerData.json"));

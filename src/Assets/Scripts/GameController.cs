@@ -432,6 +432,12 @@ public class GameController : Singleton<GameController>
             }
         }
 
+        gear1Star.Clear();
+        gear2Star.Clear();
+        gear3Star.Clear();
+        gear4Star.Clear();
+        gear5Star.Clear();
+        gear6Star.Clear();
         for (int i = 0; i < gearDataVO.data.Length; i++)
         {
             if (gearDataVO.data[i].star == 1)
@@ -588,6 +594,12 @@ public class GameController : Singleton<GameController>
             }
         }
 
+        unit1Star.Clear();
+        unit2Star.Clear();
+        unit3Star.Clear();
+        unit4Star.Clear();
+        unit5Star.Clear();
+        unit6Star.Clear();
         for (int i = 0; i < unitDataVO.data.Length; i++)
         {
             if (unitDataVO.data[i].star == 1)
