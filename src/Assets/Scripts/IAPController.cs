@@ -29,42 +29,42 @@ public class IAPController : MonoBehaviour, IStoreListener
 
     public void BuyCrystal100()
     {
-        storeController.InitiatePurchase("crystal100");
+        storeController?.InitiatePurchase("crystal100");
     }
 
     public void BuyCrystal300()
     {
-        storeController.InitiatePurchase("crystal300");
+        storeController?.InitiatePurchase("crystal300");
     }
 
     public void BuyCrystal900()
     {
-        storeController.InitiatePurchase("crystal900");
+        storeController?.InitiatePurchase("crystal900");
     }
 
     public void BuyCrystal2500()
     {
-        storeController.InitiatePurchase("crystal2500");
+        storeController?.InitiatePurchase("crystal2500");
     }
 
     public void BuyCrystal5000()
     {
-        storeController.InitiatePurchase("crystal5000");
+        storeController?.InitiatePurchase("crystal5000");
     }
 
     public void BuyCrystal7500()
     {
-        storeController.InitiatePurchase("crystal7500");
+        storeController?.InitiatePurchase("crystal7500");
     }
 
     public void BuyCrystal20000()
     {
-        storeController.InitiatePurchase("crystal20000");
+        storeController?.InitiatePurchase("crystal20000");
     }
 
     public void BuyCrystal50000()
     {
-        storeController.InitiatePurchase("crystal50000");
+        storeController?.InitiatePurchase("crystal50000");
     }
 
     public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
