@@ -14,7 +14,7 @@ public class RandomTextController : MonoBehaviour
         timer = saveTimer;
         if (photoName == "")
         {
-            image.sprite = Singleton<GameController>.Instance.sprites[Random.Range(0,Singleton<GameController>.Instance.sprites.Length-1)];
+            image.sprite = Singleton<GameController>.Instance.sprites[Random.Range(0,Singleton<GameController>.Instance.sprites.Length)];
         }
         else
         {
