@@ -49,7 +49,7 @@ public class RandomTextController : MonoBehaviour
             transform.localScale = scale;
             if (transform.localScale.y <= 0.0f)
             {
-                animationCount = 1;
+                animationCount = 3;
                 scale = new Vector3(0, 0, 0);
                 transform.localScale = scale;
             }
