@@ -213,8 +213,9 @@ public class RuleTests
             Assert.Equal("Your turn", Shown(play, "Turn", "Turn"));
             play.Run("call GameController PlayerStartAttack", "wait 0.5");
             Assert.True(Play.Game.isAttackCoroutineStart);
-            Play.Game.targetSkillCheckGameObject.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, 200f));
-            Play.Game.playerSkillCheckGameObject.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, 200f + band.off));
+            // both turned down from zero, as the game turns them (a needle past a full turn is BAD): the target to 200 degrees
+            Play.Game.targetSkillCheckGameObject.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, -160f));
+            Play.Game.playerSkillCheckGameObject.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, -160f + band.off));
             play.Run("mouse up", "wait 1.2");
             Assert.Equal(band.text, Shown(play, "AttackCheckPopUp", "AttackCheckPopUp(Clone)/Text"));
             Assert.Equal(band.multiplier, Play.Game.player.damageMultiplier);
